@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+using EasyRoads3Dv3;
+
+
+public class Objective2 : MonoBehaviour
+{
+    GameObject obj;
+    bool check;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Tag lookup finds only active objects, so the panel must start active; it is hidden here.
+        obj = GameObject.FindGameObjectWithTag("Obj");
+        obj.SetActive(false);
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Vehicle")
+        {
+            if (!check)
+            {
+                // Only the first vehicle entry pauses play.
+                check = true;
+                Time.timeScale = 0;
+                obj.SetActive(true);
+            }
+        }
+    }
+    
+    public void btnOn2()
+    {
+        Time.timeScale = 1;
+        obj.SetActive(false);
+    }
+}
