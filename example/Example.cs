@@ -34,13 +34,13 @@ public static class Example {
 	}
 
 	static GameObject Hidden (string name) {
-		GameObject g = new GameObject (name);
+		var g = new GameObject (name);
 		g.SetActive (false);
 		return g;
 	}
 
 	public static MainMenuScript MainMenu () {
-		MainMenuScript menu = Add<MainMenuScript> ("Menu");
+		var menu = Add<MainMenuScript> ("Menu");
 		menu.exitDia = Hidden ("Exit Dialog");
 		menu.hideAll = new [] { new GameObject ("Buttons") };
 		Engine.StartScene ();
@@ -48,7 +48,7 @@ public static class Example {
 	}
 
 	public static Exc_LevelSelection LevelSelection () {
-		Exc_LevelSelection selection = Add<Exc_LevelSelection> ("Level Selection");
+		var selection = Add<Exc_LevelSelection> ("Level Selection");
 		selection.Levelpage1 = new GameObject ("Page 1");
 		selection.Levelpage2 = Hidden ("Page 2");
 		selection.loading = Hidden ("Loading");
@@ -65,7 +65,7 @@ public static class Example {
 	}
 
 	public static (ObjectiveScript objective, Objective2 trigger, SnowScript truck, GameObject parking, GameObject damaged) Level () {
-		ObjectiveScript objective = Add<ObjectiveScript> ("Objective Panel");
+		var objective = Add<ObjectiveScript> ("Objective Panel");
 		objective.objective = objective.gameObject;
 		objective.steer = Add<HudCameraScript> ("HUD", "Hud Camera");
 		objective.steer.steering = new GameObject ("Steering");

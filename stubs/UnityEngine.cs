@@ -77,7 +77,7 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			keyDown = key;
 			foreach (IEnumerator routine in routines.ToArray ())
-				if (!routine.MoveNext ())
+				if (routines.Contains (routine) && !routine.MoveNext ())
 					routines.Remove (routine);
 			foreach (GameObject g in GameObject.scene.Where (g => g.activeSelf).ToArray ())
 				g.SendMessage ("Update");
