@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using EasyRoads3Dv3;
 
 
 public class Objective2 : MonoBehaviour

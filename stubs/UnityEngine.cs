@@ -135,6 +135,3 @@ namespace UnityEngine.Advertisements {
 		}
 	}
 }
-
-// Named by Objective2, which calls nothing in it.
-namespace EasyRoads3Dv3 {}
