@@ -43,7 +43,7 @@ public class Exc_LevelSelection : MonoBehaviour {
 			// opens the first level.
 			if(i <= unlockedLevels){
 				levels[i].GetComponent<Image>().sprite = newImage;
-				levels [i].GetComponent<Button> ().enabled = true;
+				levels [i].enabled = true;
 			}
 		}
 	}
