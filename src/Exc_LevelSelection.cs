@@ -53,9 +53,9 @@ public class Exc_LevelSelection : MonoBehaviour {
 	void Update () {
 	}
 
-	public void OpenLevel(int s){
+	public void OpenLevel(int level){
 		loading.SetActive (true);
-		Application.LoadLevel (s);
+		Application.LoadLevel (level);
 	}
 
 	public void ButtonBack(){
