@@ -4,7 +4,7 @@ using UnityEngine;
 public class Objective2 : MonoBehaviour
 {
     GameObject obj;
-    bool check;
+    bool triggered;
 
     // Start is called before the first frame update
     void Start()
@@ -18,10 +18,10 @@ public class Objective2 : MonoBehaviour
     {
         if (other.tag == "Vehicle")
         {
-            if (!check)
+            if (!triggered)
             {
                 // Only the first vehicle entry pauses play.
-                check = true;
+                triggered = true;
                 Time.timeScale = 0;
                 obj.SetActive(true);
             }
